@@ -206,21 +206,21 @@ namespace com.lanmeno.telvonia.ConfigModels.FlatCable
             Power50ma = r.ReadByte();
             // Each enum is converted from its raw byte through the helper, in the same order
             // Serialize wrote them.
-            ModuleType = Toolkit.Helper.ToEnum<EnumModuleType>(r.ReadByte());
+            ModuleType = SerializableObject.ToEnum<EnumModuleType>(r.ReadByte());
             // The reserved block is read and discarded to stay aligned with the serialized layout.
             r.ReadBytes(ReservedSize);
-            SubType = Toolkit.Helper.ToEnum<EnumSubtype>(r.ReadByte());
-            PrimaryType = Toolkit.Helper.ToEnum<EnumConnectionType>(r.ReadByte());
-            PrimaryLength = Toolkit.Helper.ToEnum<EnumLength>(r.ReadByte());
-            SecondaryType = Toolkit.Helper.ToEnum<EnumConnectionType>(r.ReadByte());
-            SecondaryLength = Toolkit.Helper.ToEnum<EnumLength>(r.ReadByte());
-            UsbType = Toolkit.Helper.ToEnum<EnumUSBType>(r.ReadByte());
+            SubType = SerializableObject.ToEnum<EnumSubtype>(r.ReadByte());
+            PrimaryType = SerializableObject.ToEnum<EnumConnectionType>(r.ReadByte());
+            PrimaryLength = SerializableObject.ToEnum<EnumLength>(r.ReadByte());
+            SecondaryType = SerializableObject.ToEnum<EnumConnectionType>(r.ReadByte());
+            SecondaryLength = SerializableObject.ToEnum<EnumLength>(r.ReadByte());
+            UsbType = SerializableObject.ToEnum<EnumUSBType>(r.ReadByte());
             r.ReadBytes(SerialNumberSize).CopyTo(_serialNumber, 0);
             MfrWeek = r.ReadByte();
             MfrYear = r.ReadUInt16();
-            Vendor = Toolkit.Helper.ToEnum<EnumVendor>(r.ReadByte());
-            WakeupSupported = Toolkit.Helper.ToEnum<EnumNoYes>(r.ReadByte());
-            ResetSupported = Toolkit.Helper.ToEnum<EnumNoYes>(r.ReadByte());
+            Vendor = SerializableObject.ToEnum<EnumVendor>(r.ReadByte());
+            WakeupSupported = SerializableObject.ToEnum<EnumNoYes>(r.ReadByte());
+            ResetSupported = SerializableObject.ToEnum<EnumNoYes>(r.ReadByte());
             Epoch = r.ReadInt64();
         }
 
