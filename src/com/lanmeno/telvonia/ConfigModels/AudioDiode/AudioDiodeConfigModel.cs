@@ -135,11 +135,10 @@ namespace com.lanmeno.telvonia.ConfigModels.AudioDiode
             // The base part comes first here, matching Serialize, which writes it after the 4-byte
             // header.
             base.Deserialize(r);
-            // These three bytes match InputIf, OutputIf and MicSupport in Serialize. They are read
-            // but not assigned.
-            r.ReadByte();
-            r.ReadByte();
-            r.ReadByte();
+            // These three bytes match InputIf, OutputIf and MicSupport in Serialize.
+            InputIf = (EnumInterfaceType)r.ReadByte();
+            OutputIf = (EnumInterfaceType)r.ReadByte();
+            MicSupport = r.ReadByte() != 0 ? true : false;
             // Each ushort is read little-endian, in the same order Serialize writes the timing
             // fields.
             T = r.ReadUInt16();
