@@ -79,7 +79,7 @@ namespace com.lanmeno.telvonia.ConfigModels {
 					field.PropertyChanged -= OnPropertyChanged; // unbind
 				}
 
-				if (SetProperty(ref field, value, nameof(SetAndPropagateProperty))) {
+				if (SetProperty(ref field, value, name)) {
 					// bind to new field
 					if (field != null) {
 						// Changes inside the new value are forwarded as changes of this model,
