@@ -14,9 +14,8 @@ namespace ConfigModels.Example {
 			byte[] block = audio.ToByteArray();
 			Console.WriteLine($"Audio diode block ({block.Length} bytes): {BitConverter.ToString(block)}");
 
-			// The record follows the 4-byte section header.
 			var audioRead = new AudioDiodeConfigModel();
-			audioRead.FromByteArray(block.Skip(4).ToArray());
+			audioRead.FromByteArray(block);
 			Console.WriteLine($"Read back: T={audioRead.T} Qt={audioRead.Qt} Wt={audioRead.Wt} InputIf={audioRead.InputIf} Volume={audioRead.Volume}");
 
 			var usb = new USBFilterConfigModel();

@@ -1,11 +1,10 @@
 using com.lanmeno.telvonia.ConfigModels.AudioDiode;
-using System;
 using Xunit;
 
 namespace ConfigModels.Tests {
 	public class AudioDiodeTests {
 		[Fact]
-		public void SectionIsWrittenAndTheRecordAfterTheHeaderReadsBack() {
+		public void SectionIsWrittenAndReadsBack() {
 			var model = new AudioDiodeConfigModel {
 				T = 300,
 				InputIf = AudioDiodeConfigModel.EnumInterfaceType.USB,
@@ -27,7 +26,7 @@ namespace ConfigModels.Tests {
 			Assert.Equal(expected, model.ToByteArray());
 
 			var read = new AudioDiodeConfigModel();
-			read.FromByteArray(expected.AsSpan(4).ToArray());
+			read.FromByteArray(expected);
 
 			Assert.Equal(AudioDiodeConfigModel.EnumInterfaceType.USB, read.InputIf);
 			Assert.Equal(AudioDiodeConfigModel.EnumInterfaceType.Analog, read.OutputIf);

@@ -1,4 +1,6 @@
 using com.lanmeno.telvonia.ConfigModels.FlatCable;
+using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Xunit;
@@ -46,6 +48,18 @@ namespace ConfigModels.Tests {
 			Assert.Equal("PN-1234", read.PartNumber);
 			Assert.Equal((ushort)2024, read.MfrYear);
 			Assert.Equal(model.Epoch, read.Epoch);
+		}
+
+		[Fact]
+		public void NewRecordTakesTheGregorianYearWhateverTheCulture() {
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try {
+				CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+				Assert.Equal(DateTime.Now.Year, new FlatCableConfigModel().MfrYear);
+			}
+			finally {
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]

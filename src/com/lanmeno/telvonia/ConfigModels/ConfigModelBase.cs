@@ -69,7 +69,7 @@ namespace com.lanmeno.telvonia.ConfigModels {
 		/// <returns> <code>true</code> if the property was changed; <code>false</code> otherwise </returns>
 		protected bool SetProperty(byte[] bytes, string value, int count, [CallerMemberName] string name = null) {
 			// When nothing changes, this returns before the buffer is touched.
-			if (Encoding.ASCII.GetString(bytes).Equals(value)) {
+			if (Encoding.ASCII.GetString(bytes).TrimEnd((char)0).Equals(value)) {
 				return false;
 			}
 

@@ -132,8 +132,8 @@ namespace com.lanmeno.telvonia.ConfigModels.AudioDiode
         /// <param name="r"></param>
         public override void Deserialize(BinaryReader r)
         {
-            // The base part comes first here, matching Serialize, which writes it after the 4-byte
-            // header.
+            // Skip the 4-byte header that Serialize writes before the base part.
+            r.ReadBytes(4);
             base.Deserialize(r);
             // These three bytes match InputIf, OutputIf and MicSupport in Serialize.
             InputIf = (EnumInterfaceType)r.ReadByte();
@@ -165,7 +165,7 @@ namespace com.lanmeno.telvonia.ConfigModels.AudioDiode
         public override void Serialize(BinaryWriter w)
         {
             // Header of 4 bytes before the base data: marker byte, length byte, then 0x1234
-            // written little-endian. Deserialize does not read these.
+            // written little-endian. Deserialize skips them.
             w.Write((byte)0xAA);
             w.Write((byte)32);// Length of Audio Config Section
             w.Write((ushort)4660);// Reserved, must be "0x1234"

@@ -109,9 +109,9 @@ namespace com.lanmeno.telvonia.ConfigModels.FlatCable
             // FirstFourDayWeek with Monday start gives weeks 1 to 53. Early January can therefore
             // fall in week 52 or 53 of the previous year while MfrYear shows the new year.
             MfrWeek = (byte)cal.GetWeekOfYear(DateTime.Now, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
-            // Parsed from the formatted current year and stored in the 2-byte field written by
-            // Serialize.
-            MfrYear = ushort.Parse(DateTime.Now.ToString("yyyy"));
+            // Parsed from the current year, formatted in the invariant (Gregorian) calendar, and
+            // stored in the 2-byte field written by Serialize.
+            MfrYear = ushort.Parse(DateTime.Now.ToString("yyyy", CultureInfo.InvariantCulture));
         }
 
         #endregion Constructors
