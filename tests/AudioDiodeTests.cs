@@ -1,4 +1,5 @@
 using com.lanmeno.telvonia.ConfigModels.AudioDiode;
+using System.IO;
 using Xunit;
 
 namespace ConfigModels.Tests {
@@ -32,6 +33,12 @@ namespace ConfigModels.Tests {
 			Assert.Equal(AudioDiodeConfigModel.EnumInterfaceType.Analog, read.OutputIf);
 			Assert.True(read.MicSupport);
 			Assert.Equivalent(model, read, strict: true);
+
+			// The whole section is read, so a section that follows starts in the right place.
+			using (var r = new BinaryReader(new MemoryStream(expected))) {
+				new AudioDiodeConfigModel().Deserialize(r);
+				Assert.Equal(expected.Length, r.BaseStream.Position);
+			}
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace com.lanmeno.telvonia.ConfigModels.AudioDiode
         #region Members
 
         /// <summary>
-        /// Trailing zero bytes appended after Volume in Serialize.
+        /// Trailing zero bytes appended after Volume in Serialize and skipped by Deserialize.
         /// </summary>
         private const int ReservedLength = 2;
         #endregion
@@ -159,6 +159,8 @@ namespace com.lanmeno.telvonia.ConfigModels.AudioDiode
             OpMode = (EnumOpMode)r.ReadByte();
             SST = r.ReadByte();
             Volume = r.ReadByte();
+            // Skip the padding after Volume, so the reader ends after the whole section.
+            r.ReadBytes(ReservedLength);
         }
 
         /// <param name="w"></param>
