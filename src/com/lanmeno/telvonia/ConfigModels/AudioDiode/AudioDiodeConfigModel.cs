@@ -170,7 +170,7 @@ namespace com.lanmeno.telvonia.ConfigModels.AudioDiode
             // written little-endian. Deserialize skips them.
             w.Write((byte)0xAA);
             w.Write((byte)32);// Length of Audio Config Section
-            w.Write((ushort)4660);// Reserved, must be "0x1234"
+            w.Write((ushort)0x1234);// Reserved, must be "0x1234"
             
             base.Serialize(w);
             w.Write((byte)InputIf);

@@ -39,7 +39,7 @@ namespace com.lanmeno.telvonia.ConfigModels.Matrix
 		/// <summary>
 		/// The custom setup stamp
 		/// </summary>
-		private const uint CUSTOM_SETUP_STAMP = 1437226410; // custom setup stamp
+		private const uint CUSTOM_SETUP_STAMP = 0x55AA55AA; // custom setup stamp
 
 		/// <summary>
 		/// Gets the number of channels.
