@@ -1,4 +1,3 @@
-using com.lanmeno.telvonia.ConfigModels.Matrix;
 using System;
 using System.IO;
 using System.Text;
