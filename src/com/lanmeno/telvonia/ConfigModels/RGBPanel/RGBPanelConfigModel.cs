@@ -67,14 +67,14 @@ namespace com.lanmeno.telvonia.ConfigModels.RGBPanel {
 			// Written as is. Channels beyond the eighth are not written.
 			w.Write((byte)ChannelList.Count);
 			// Unused slots are written as 0,0,0.
-			ChannelColor emptyMacro = new ChannelColor();
+			ChannelColor emptyChannel = new ChannelColor();
 
 			for (int i = 0; i < MaxNumOfChannels; i++) {
 				if (i < ChannelList.Count) {
 					ChannelList[i].Serialize(w);
 				}
 				else {
-					emptyMacro.Serialize(w);
+					emptyChannel.Serialize(w);
 				}
 			}
 		}

@@ -136,14 +136,14 @@ namespace com.lanmeno.telvonia.ConfigModels.USBFilter {
 
 			// Unused slots hold a default item: zeroed strings and mask, and 0xFF or 0xFFFF in the
 			// "any" fields.
-			USBFilterConfigItem emptyMacro = new USBFilterConfigItem();
+			USBFilterConfigItem emptyItem = new USBFilterConfigItem();
 
 			for (int i = 0; i < MaxBlackListLength; i++) {
 				if (i < BlackListBackend.Count) {
 					BlackListBackend.ElementAt(i).Serialize(s);
 				}
 				else {
-					emptyMacro.Serialize(s);
+					emptyItem.Serialize(s);
 				}
 			}
 
@@ -152,7 +152,7 @@ namespace com.lanmeno.telvonia.ConfigModels.USBFilter {
 					WhiteListBackend.ElementAt(i).Serialize(s);
 				}
 				else {
-					emptyMacro.Serialize(s);
+					emptyItem.Serialize(s);
 				}
 			}
 
