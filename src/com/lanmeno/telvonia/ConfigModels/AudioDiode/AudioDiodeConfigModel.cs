@@ -138,7 +138,7 @@ namespace com.lanmeno.telvonia.ConfigModels.AudioDiode
             // These three bytes match InputIf, OutputIf and MicSupport in Serialize.
             InputIf = (EnumInterfaceType)r.ReadByte();
             OutputIf = (EnumInterfaceType)r.ReadByte();
-            MicSupport = r.ReadByte() != 0 ? true : false;
+            MicSupport = r.ReadByte() != 0;
             // Each ushort is read little-endian, in the same order Serialize writes the timing
             // fields.
             T = r.ReadUInt16();
@@ -150,10 +150,10 @@ namespace com.lanmeno.telvonia.ConfigModels.AudioDiode
             N = r.ReadByte();
             N1 = r.ReadByte();
             // Any nonzero byte reads as true. Serialize always writes 1 or 0.
-            M2S = r.ReadByte() != 0 ? true : false;
+            M2S = r.ReadByte() != 0;
             MST = r.ReadByte();
-            SRF = r.ReadByte() != 0 ? true : false;
-            SAO = r.ReadByte() != 0 ? true : false;
+            SRF = r.ReadByte() != 0;
+            SAO = r.ReadByte() != 0;
             // Cast without a range check, so a byte outside Normal and Sessions3 gives an unnamed
             // enum value.
             OpMode = (EnumOpMode)r.ReadByte();

@@ -161,7 +161,7 @@ namespace com.lanmeno.telvonia.ConfigModels.FlatCable
         {
             if (w == null)
             {
-                throw new System.ArgumentNullException(nameof(w));
+                throw new ArgumentNullException(nameof(w));
             }
 
             // Field order below is the wire layout. Deserialize must read the same fields in the
