@@ -37,7 +37,7 @@ namespace com.lanmeno.telvonia.ConfigModels.AudioDiode
 
         #region Properties
         /// <summary>
-        /// Excluded from XML. Not read or written by the binary methods shown.
+        /// Excluded from XML. Not read or written by Serialize or Deserialize.
         /// </summary>
         [XmlIgnore]
         public byte ConfigType { get; set; }
